@@ -59,8 +59,8 @@ public class AchievementBox : MonoBehaviour
 
     public void CollectMoney()
     {
-        // Reads AMoney but writes AchievementMoney, so this check does not see its own write.
-        if (PlayerPrefs.GetInt("AMoney" + achmtNo.ToString("0")) == 0)
+        // Pays only a waiting reward (AchievementMoney 1); a collected one is 2 and pays no more.
+        if (PlayerPrefs.GetInt("AchievementMoney" + achmtNo.ToString("0")) == 1)
         {
             PlayerPrefs.SetInt("TotalCoin", PlayerPrefs.GetInt("TotalCoin") + achmtAmount);
             PlayerPrefs.SetInt("AchievementMoney" + achmtNo.ToString("0"), 2);

@@ -110,10 +110,11 @@ public class FortuneWheel : MonoBehaviour
     /// </summary>
     public void Spin() 
     {
-        if (PlayerPrefs.GetInt("SpinNo") > 0)
+        // A missing "SpinNo" counts as 2 here too, as in Update.
+        if (PlayerPrefs.GetInt("SpinNo", 2) > 0)
         {
             AudioManager.instance.Play("Spin");
-            PlayerPrefs.SetInt("SpinNo", PlayerPrefs.GetInt("SpinNo") - 1);
+            PlayerPrefs.SetInt("SpinNo", PlayerPrefs.GetInt("SpinNo", 2) - 1);
             spinButton.interactable = false;
             speed = Random.Range(minSpeed, maxSpeed);
             reducer = Random.Range(minReducer, maxReducer);

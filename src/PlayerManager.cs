@@ -108,6 +108,7 @@ public class PlayerManager : MonoBehaviour
     public void ScreenShake()
     {
         cam.zoom = true;
+        StartCoroutine(cam.GetComponent<CameraShake>().Shake(duration, magnitude));
     }
     /// <summary>
     /// Touch jump buttons are ignored between death and respawn, when playerScript may refer to a

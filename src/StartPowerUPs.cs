@@ -64,7 +64,7 @@ public class StartPowerUPs : MonoBehaviour
 
         anim.SetTrigger("Move");
     }
-    void TakeBooster()
+    public void TakeBooster()
     {
         // Only buttons with a nonzero count are enabled, which keeps the stored count from going
         // below zero through the UI.
@@ -78,7 +78,7 @@ public class StartPowerUPs : MonoBehaviour
         pm.playerScript.TakeSuperBooster();
         PowerUpTaken();
     }
-    void TakeDoubleCoins()
+    public void TakeDoubleCoins()
     {
         PlayerPrefs.SetInt("StartDoubleCoinAmount", PlayerPrefs.GetInt("StartDoubleCoinAmount") - 1);
 
@@ -86,7 +86,7 @@ public class StartPowerUPs : MonoBehaviour
         doubleCoinUI.SetActive(true);
         PowerUpTaken();
     }
-    void TakeShield()
+    public void TakeShield()
     {
         PlayerPrefs.SetInt("StartShieldAmount", PlayerPrefs.GetInt("StartShieldAmount") - 1);
 
