@@ -60,7 +60,7 @@ public static partial class Scenes
         player.rb = Body(go);
         Box(go, 1, 1);
         player.speed = 6;
-        player.jumpForce = 15;
+        player.jumpForce = 18;
         player.GrowingSpeed = 10;
         player.maxSize = Vector3.one * 1.5f;
         player.minSize = Vector3.one;
@@ -153,6 +153,7 @@ public static partial class Scenes
         Box(rocket, 1, 0.5f);
         rocket.AddComponent<RotaingCube>();
         var missile = rocket.AddComponent<HomingMissile>();
+        missile.speed = 9;
         missile.particles = new[] { effect };
         missile.friendPaticle = missile.explosionEffect = effect;
         missile.attackPos = Obj("AttackPos", rocket, x: -8, y: -4).transform;
@@ -203,8 +204,8 @@ public static partial class Scenes
 
         // Clears the start of the run, after the generators have laid it.
         var clear = Add<StartDestroyer>("StartDestroyer");
-        clear.transform.position = new Vector3(12, 0, 0);
-        clear.lengthX = 30;
+        clear.transform.position = new Vector3(27, 0, 0);
+        clear.lengthX = 60;
         clear.lengthY = 12;
         clear.toDestroy = new[] { "Spike", "Saw", "Enemy", "BEnemy", "Rocket", "Ramp" };
         foreach (var name in new[] { "HighScore", "AverageS" })
@@ -320,7 +321,7 @@ public static partial class Scenes
         shooter.bullet = Prefab("Bullet", "Bullet");
         Box(shooter.bullet, 0.5f, 0.5f);
         shooter.bullet.AddComponent<Bullet>().rb = Body(shooter.bullet);
-        var spawner = Obj("BlockSpawner", root, x: 30, y: 4);
+        var spawner = Obj("BlockSpawner", root, x: 30, y: 0);
         Box(spawner, 10, 12, true);
         var blocks = spawner.AddComponent<BlockSpawner>();
         blocks.time = 1;
@@ -393,6 +394,8 @@ public static partial class Scenes
         {
             var trigger = Obj("TutorialActiver" + i, x: 20 * i, y: 0);
             Box(trigger, 1, 12, true);
+            // Kinematic, so the contact lasts while the paused player's body is Static.
+            Body(trigger, RigidbodyType2D.Kinematic);
             var activer = trigger.AddComponent<TutorialActiver>();
             activer.tutorialNumber = i;
             activer.tutorial = tutorial;

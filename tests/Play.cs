@@ -13,7 +13,7 @@ using Xunit;
 public static class Play
 {
     /// <summary>A fresh start: nothing saved, the game's statics as a new process has them, and the scene loaded.</summary>
-    public static void Start(string scene = "Menu", int totalCoin = 0)
+    public static void Start(string scene = "Menu", params (string key, int value)[] saved)
     {
         System.Console.SetError(TextWriter.Null);
         Engine.Reset();
@@ -23,7 +23,7 @@ public static class Play
         DeadUI.startDeadUI = false;
         LevelLoader.isLoading = false;
         Scenes.Register();
-        if (totalCoin > 0) PlayerPrefs.SetInt("TotalCoin", totalCoin);
+        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
         SceneManager.LoadScene(scene);
     }
 

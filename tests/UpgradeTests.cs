@@ -13,7 +13,7 @@ public class UpgradeTests
     [Fact]
     public void BuyingAnUpgradeTakesItsPriceAndAddsDuration()
     {
-        Play.Start("Upgrade", 1000);
+        Play.Start("Upgrade", ("TotalCoin", 1000));
         Play.Wait(0.1f);
         Assert.Equal("100", Play.Text("BoostPrice"));
         Play.Click("BoostUpgrade");
@@ -33,7 +33,7 @@ public class UpgradeTests
     [Fact]
     public void TooFewCoinsOpensTheMoreCoinsPopupAndChangesNothing()
     {
-        Play.Start("Upgrade", 50);
+        Play.Start("Upgrade", ("TotalCoin", 50));
         Play.Wait(0.1f);
         foreach (var button in new[] { "BoostUpgrade", "BuySuperBooster", "BlueBox", "PurpleBox", "PlayerColorCost2", "PlayerShapeCost2" })
             Play.Click(button);
@@ -50,7 +50,7 @@ public class UpgradeTests
     [Fact]
     public void AnUpgradeAtItsMaximumSellsNoMore()
     {
-        Play.Start("Upgrade", 5000);
+        Play.Start("Upgrade", ("TotalCoin", 5000));
         Play.Wait(0.1f);
         for (int i = 0; i < 6; i++) Play.Click("ShieldUpgrade");
         Play.Wait(0.1f);
@@ -65,7 +65,7 @@ public class UpgradeTests
     [Fact]
     public void StartPowersAreBoughtForAThousandCoins()
     {
-        Play.Start("Upgrade", 3000);
+        Play.Start("Upgrade", ("TotalCoin", 3000));
         Play.Click("BuySuperBooster");
         Play.Click("BuyDoubleCoins");
         Play.Click("BuyShield");
@@ -79,7 +79,7 @@ public class UpgradeTests
     [Fact]
     public void MagicBoxesPayABandedRewardAndClose()
     {
-        Play.Start("Upgrade", 1250);
+        Play.Start("Upgrade", ("TotalCoin", 1250));
         PlayerPrefs.SetInt("SpinNo", 5);
         Play.Click("BlueBox");
         int afterBlue = Coins;
@@ -150,7 +150,7 @@ public class UpgradeTests
     [Fact]
     public void CosmeticsAreBoughtAndSelectedAndTheShapeIsTheNextRunsCharacter()
     {
-        Play.Start("Upgrade", 4000);
+        Play.Start("Upgrade", ("TotalCoin", 4000));
         Play.Wait(0.1f);
         Assert.Equal(Color.white.r, Scenes.playerMaterial.color.g);
         Play.Click("PlayerColorCost2");
@@ -186,7 +186,7 @@ public class UpgradeTests
     [Fact]
     public void AShopAchievementIsUnlockedNotifiedAndCollectedOnce()
     {
-        Play.Start("Upgrade", 500);
+        Play.Start("Upgrade", ("TotalCoin", 500));
         Play.Click("PlayerColorCost2");
         Play.Wait(1);
         Assert.Equal(1, PlayerPrefs.GetInt("AchievementIsLocked4"));
@@ -241,7 +241,7 @@ public class UpgradeTests
     [Fact]
     public void CoinTotalsEaseToTheStoredValue()
     {
-        Play.Start("Upgrade", 1500);
+        Play.Start("Upgrade", ("TotalCoin", 1500));
         Assert.Equal("1500", Play.Text("TotalCoins"));
         Play.Wait(0.1f);
         Play.Click("BuyShield");
