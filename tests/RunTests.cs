@@ -104,6 +104,35 @@ public class RunTests
     }
 
     [Fact]
+    public void SawsEnemiesBouncingEnemiesAndBombsKillToo()
+    {
+        foreach (var hazard in new[] { "Saw", "Enemy", "BouncingEnemy", "Bomb" })
+        {
+            Play.Start("Game");
+            Play.Wait(0.2f);
+            var prefab = hazard == "Bomb" ? SegmentPart(1, "Bomb") : Play.Find<BBSEGenerator>().enemies.First(e => e.name == hazard);
+            Ahead(prefab, 3, -3);
+            Play.Wait(1);
+            Assert.False(Manager.isActive, hazard);
+            Assert.Equal(hazard == "BouncingEnemy" ? 1 : 0, PlayerPrefs.GetInt("AchievementIsLocked20"));
+        }
+    }
+
+    [Fact]
+    public void AfterThreeAttemptsTheBestScoreIsMarkedOnTheRun()
+    {
+        Play.Start("Game", ("NOTP", 4));
+        PlayerPrefs.SetFloat("HighScore", 5);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Game");
+        Play.Wait(0.1f);
+        Assert.Equal(60f, GameObject.Find("HighScoreMarker").transform.position.x);
+
+        Play.Start("Game", ("NOTP", 3));
+        Play.Wait(0.1f);
+        Assert.False(GameObject.Find("HighScoreMarker"));
+    }
+
+    [Fact]
     public void ASlowWallContactKillsWhileABrushDoesNot()
     {
         Play.Start("Game");
