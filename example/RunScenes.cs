@@ -199,7 +199,7 @@ public static partial class Scenes
         segments.distanceBtwBox = 60;
         segments.firstBoxPos = 60;
         segments.easyBoxes = new[] { WallSegment(effect, popUp), BombSegment(effect) };
-        segments.mediumBoxes = new[] { ShooterSegment(effect, saw, enemy), SpawnerSegment(saw, enemy) };
+        segments.mediumBoxes = new[] { ShooterSegment(effect), SpawnerSegment(saw, enemy) };
         segments.hardBoxes = new[] { MaskSegment() };
 
         // Clears the start of the run, after the generators have laid it.
@@ -308,7 +308,7 @@ public static partial class Scenes
         return root;
     }
 
-    static GameObject ShooterSegment(GameObject effect, GameObject saw, GameObject enemy)
+    static GameObject ShooterSegment(GameObject effect)
     {
         var root = Segment("MediumSegmentShooter");
         var turret = Obj("Shooter", root, x: 15, y: 0);

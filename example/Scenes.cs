@@ -102,7 +102,7 @@ public static partial class Scenes
 
     static GameObject Camera(float x, float y, float z)
     {
-        var cam = Obj("Main Camera", tag: "MainCamera", x: x, y: y);
+        var cam = Obj("Main Camera", tag: "MainCamera");
         cam.transform.localPosition = new Vector3(x, y, z);
         cam.AddComponent<Camera>();
         return cam;

@@ -106,7 +106,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends a message to every script on the object, as SendMessage does.</summary>
-        public static void SendToObject(GameObject go, string message, object arg = null)
+        internal static void SendToObject(GameObject go, string message, object arg = null)
         {
             if (go == null) return;
             foreach (var c in go.comps.ToArray())
@@ -438,10 +438,9 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static float time => (float)Engine.time;
     }
 
-    public enum KeyCode { None, Space, Escape, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
+    public enum KeyCode { None, Space }
 
     public static class Input
     {

@@ -34,11 +34,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsGone;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            var go = original as GameObject ?? (original as Component).gameObject;
-            return Engine.Clone(original, go.transform.position, go.transform.rotation);
-        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => Engine.Clone(original, position, rotation);
 
@@ -71,7 +66,6 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -216,7 +210,6 @@ namespace UnityEngine
             set => localEuler = value.eulerAngles - (parentValue == null ? Vector3.zero : parentValue.WorldEuler);
         }
         public Vector3 localEulerAngles { get => Quaternion.Euler(localEuler).eulerAngles; set => localEuler = value; }
-        public Vector3 eulerAngles => Quaternion.Euler(WorldEuler).eulerAngles;
 
         public Vector3 up
         {
@@ -232,7 +225,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentValue; set => SetParent(value); }
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
         {

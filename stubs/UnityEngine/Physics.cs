@@ -67,7 +67,6 @@ namespace UnityEngine
         public Collision2D(Collider2D other) { collider = other; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.Body;
     }
 
     /// <summary>The 3D collision type; the 2D stand-in never sends it.</summary>
