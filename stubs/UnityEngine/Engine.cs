@@ -75,7 +75,6 @@ namespace UnityEngine
                 if (!mb.awoken) Wake(mb);
                 else if (mb.enabled) Send(mb, "OnEnable");
             }
-            go.awoken = true;
             foreach (var child in go.transform.children.ToArray()) Activate(child.gameObject);
         }
 

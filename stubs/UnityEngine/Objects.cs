@@ -61,7 +61,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> comps = new List<Component>();
-        internal bool activeSelfValue = true, dontDestroy, prefab, pendingDestroy, awoken;
+        internal bool activeSelfValue = true, dontDestroy, prefab, pendingDestroy;
         internal readonly int id;
         public Transform transform { get; internal set; }
         public string tag { get; set; } = "Untagged";
