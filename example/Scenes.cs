@@ -137,7 +137,8 @@ public static partial class Scenes
     {
         Common();
         Add<Singletone>("Singletone");
-        var ppb = Camera(0, 1, -10).AddComponent<PostProcessingBehaviour>();
+        var cam = Camera(0, 1, -10);
+        var ppb = cam.AddComponent<HD>().ppb = cam.AddComponent<PostProcessingBehaviour>();
         var canvas = Obj("Canvas", ui: true);
         canvas.AddComponent<Canvas>();
         var ll = Loader(canvas);
@@ -205,7 +206,7 @@ public static partial class Scenes
         var daily = Add<DailyRewards>("DailyRewards");
         daily.rewards = Enumerable.Range(1, 7).Select(day => new Reward { unit = "Coins", reward = 100 * day, sprite = blank }).ToList();
         Add<IntegrationDailyRewards>("IntegrationDailyRewards");
-        Button("ClaimReward", canvas, () => daily.onClaimPrize?.Invoke(1));
+        Button("ClaimReward", canvas, daily.ClaimPrize);
     }
 
     // ---- Scene 1: upgrades, shops and stats ----

@@ -89,6 +89,12 @@ public class MenuTests
         UnityEngine.SceneManagement.SceneManager.LoadScene("Game");
         Play.Wait(0.1f);
         Assert.False(Play.Find<PostProcessingBehaviour>().enabled);
+
+        // and into the menu after a restart.
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
+        Play.Wait(0.1f);
+        Assert.False(Play.Find<PostProcessingBehaviour>().enabled);
+        Assert.Equal("OFF", Play.Text("PostProcessingStatus"));
     }
 
     [Fact]
@@ -110,12 +116,18 @@ public class MenuTests
     }
 
     [Fact]
-    public void DailyClaimCreditsTheDaysReward()
+    public void DailyClaimCreditsTheDaysRewardOnceADate()
     {
-        Play.Start();
+        Play.Start("Menu", ("TotalCoin", 250));
         Play.Wait(0.1f);
         Play.Click("ClaimReward");
-        Assert.Equal(DailyRewards.instance.GetReward(1).reward, PlayerPrefs.GetInt("MY_REWARD_KEY"));
+        Play.Click("ClaimReward");
+        Assert.Equal(250 + DailyRewards.instance.GetReward(1).reward, PlayerPrefs.GetInt("TotalCoin"));
+
+        // A later date claims the next day's reward.
+        PlayerPrefs.SetString("DailyRewardsLastClaim", System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
+        Play.Click("ClaimReward");
+        Assert.Equal(250 + DailyRewards.instance.GetReward(1).reward + DailyRewards.instance.GetReward(2).reward, PlayerPrefs.GetInt("TotalCoin"));
     }
 
     [Fact]

@@ -38,9 +38,9 @@ public class IntegrationDailyRewards: MonoBehaviour
         print(reward.reward);
         
         //This is where you can use your game's own currency system to give the reward based on the amoount present on the Daily Reward list.
-        int currency = PlayerPrefs.GetInt("MY_REWARD_KEY", 0);
+        int currency = PlayerPrefs.GetInt("TotalCoin", 0);
         currency += reward.reward;
-        PlayerPrefs.SetInt("MY_REWARD_KEY", currency);
+        PlayerPrefs.SetInt("TotalCoin", currency);
         //You would repeat that for each type of currency
         PlayerPrefs.Save(); //Makes sure that all rewards are saved.
     }
