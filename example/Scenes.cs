@@ -323,7 +323,7 @@ public static partial class Scenes
         Add<AchievementManager>("AchievementManager").ad = dock;
 
         var stats = Add<Stats>("Stats", canvas);
-        stats.sliderSpeed = 10;
+        stats.sliderSpeed = 1;
         stats.averageScore = Text("AverageScore", canvas);
         stats.highScore = Text("HighScore", canvas);
         stats.attempts = Text("Attempts", canvas);

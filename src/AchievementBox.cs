@@ -59,8 +59,8 @@ public class AchievementBox : MonoBehaviour
 
     public void CollectMoney()
     {
-        // Pays only a waiting reward (AchievementMoney 1); a collected one is 2 and pays no more.
-        if (PlayerPrefs.GetInt("AchievementMoney" + achmtNo.ToString("0")) == 1)
+        // A collected reward is 2 under AchievementMoney and pays no more.
+        if (PlayerPrefs.GetInt("AchievementMoney" + achmtNo.ToString("0")) != 2)
         {
             PlayerPrefs.SetInt("TotalCoin", PlayerPrefs.GetInt("TotalCoin") + achmtAmount);
             PlayerPrefs.SetInt("AchievementMoney" + achmtNo.ToString("0"), 2);

@@ -17,10 +17,10 @@ public class AchievementManager : MonoBehaviour
 
     public void NewAchievement(int achievementNumber)
     {
-        // ALocked 1 means unlocked; CompletedA is counted only on the first unlock.
-        if (PlayerPrefs.GetInt("ALocked" + achievementNumber.ToString()) == 0)
+        // AchievementIsLocked 1 means unlocked; CompletedA is counted only on the first unlock.
+        if (PlayerPrefs.GetInt("AchievementIsLocked" + achievementNumber.ToString()) == 0)
         {
-            PlayerPrefs.SetInt("ALocked" + achievementNumber.ToString(), 1);
+            PlayerPrefs.SetInt("AchievementIsLocked" + achievementNumber.ToString(), 1);
             PlayerPrefs.SetInt("CompletedA", PlayerPrefs.GetInt("CompletedA") + 1);
             Debug.Log("Done");
         }
@@ -45,7 +45,7 @@ public class AchievementManager : MonoBehaviour
             if(PlayerPrefs.GetInt("ADC" + (i + 1).ToString("0")) == 0)
             {
                 
-                if(PlayerPrefs.GetInt("ALocked" + (i + 1).ToString("0")) == 1)
+                if(PlayerPrefs.GetInt("AchievementIsLocked" + (i + 1).ToString("0")) == 1)
                 {
                     PlayerPrefs.SetInt("ADC"+(i + 1).ToString("0"), 1);
                     PlayerPrefs.SetString("CurrentA",PlayerPrefs.GetString("AName" + (i + 1).ToString("0")));

@@ -93,7 +93,7 @@ public class AdManager : MonoBehaviour
             //Reward the user for the ad
             case ShowResult.Finished:
                 // Only a finished ad grants 3 spins; skipped or failed grants nothing.
-                PlayerPrefs.SetInt("SpinNo", PlayerPrefs.GetInt("SpinNo") + 3);             
+                PlayerPrefs.SetInt("SpinNo", PlayerPrefs.GetInt("SpinNo", 2) + 3);             
                 break;
 
             //Ad was skiped

@@ -10,7 +10,6 @@ public class Coins : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        PlayerPrefs.SetInt("Coin", 1000);
         coinTempValue = PlayerPrefs.GetInt("Coin");
     }
 

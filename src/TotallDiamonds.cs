@@ -8,6 +8,6 @@ public class TotallDiamonds : MonoBehaviour
     void Update()
     {
         // Read every frame, so spins granted elsewhere show at once.
-        spinText.text = PlayerPrefs.GetInt("SpinNo").ToString();
+        spinText.text = PlayerPrefs.GetInt("SpinNo", 2).ToString();
     }
 }

@@ -108,6 +108,7 @@ public class UpgradeTests
         Play.Start("Upgrade");
         Play.Wait(0.1f);
         Assert.True(GameObject.Find("Spin").GetComponent<Button>().interactable);
+        Assert.Equal("2", Play.Text("Spins"));
         Play.Click("Spin");
         Play.Wait(0.1f);
         Assert.Equal(1, PlayerPrefs.GetInt("SpinNo"));
@@ -142,7 +143,7 @@ public class UpgradeTests
         Monetization.MakeReady("rewardedVideo", ShowResult.Finished);
         Play.Wait(0.1f);
         Play.Click("ShowRewardedVideo");
-        Assert.Equal(3, PlayerPrefs.GetInt("SpinNo"));
+        Assert.Equal(5, PlayerPrefs.GetInt("SpinNo"));
         Play.Wait(0.1f);
         Assert.False(GameObject.Find("ShowRewardedVideo").GetComponent<Button>().interactable);
     }
@@ -184,7 +185,7 @@ public class UpgradeTests
     }
 
     [Fact]
-    public void AShopAchievementIsUnlockedNotifiedAndCollectedOnce()
+    public void AchievementsAreCountedOnceAndEachIsCollectedOnce()
     {
         Play.Start("Upgrade", ("TotalCoin", 500));
         Play.Click("PlayerColorCost2");
@@ -200,26 +201,31 @@ public class UpgradeTests
         Assert.True(GameObject.Find("AchievementNotifier").activeSelf);
         Assert.Equal("2", Play.Text("CompletedAchievements"));
         Assert.Equal("30", Play.Text("TotalAchievements"));
-        Assert.False(GameObject.Find("Collect1").GetComponent<Button>().interactable);
+        Assert.False(GameObject.Find("Collect2").GetComponent<Button>().interactable);
+        Play.Click("Collect1");
         Play.Click("Collect4");
-        Assert.Equal(100, Coins);
+        Assert.Equal(200, Coins);
         Assert.Equal(2, PlayerPrefs.GetInt("AchievementMoney4"));
         Assert.True(GameObject.Find("Tick4").activeSelf);
         Assert.False(GameObject.Find("Collect4"));
         GameObject.Find("AchievementBox4").GetComponent<AchievementBox>().CollectMoney();
-        Assert.Equal(100, Coins);
+        Assert.Equal(200, Coins);
     }
 
     [Fact]
-    public void TheDockAnnouncesTheShopsFirstAchievementOnce()
+    public void TheDockAnnouncesEachUnlockedAchievementOnce()
     {
-        Play.Start("Upgrade");
+        Play.Start("Upgrade", ("TotalCoin", 500));
         Play.Wait(4);
         var dock = GameObject.Find("AchievementDock").GetComponent<Animator>();
         Assert.Equal(1, dock.TriggerCount("NewA"));
         Assert.Equal("Achievement 1", Play.Text("DockName"));
+        Play.Click("PlayerColorCost2");
         Play.Wait(4);
-        Assert.Equal(1, dock.TriggerCount("NewA"));
+        Assert.Equal(2, dock.TriggerCount("NewA"));
+        Assert.Equal("Achievement 4", Play.Text("DockName"));
+        Play.Wait(4);
+        Assert.Equal(2, dock.TriggerCount("NewA"));
     }
 
     [Fact]
@@ -232,8 +238,9 @@ public class UpgradeTests
         PlayerPrefs.SetFloat("HighScore", 30);
         PlayerPrefs.SetFloat("AverageS", 20);
         UnityEngine.SceneManagement.SceneManager.LoadScene("Upgrade");
-        Play.Wait(3);
+        Play.Wait(5);
         Assert.Equal("30m", Play.Text("HighScore"));
+        Assert.Equal("2", Play.Text("Attempts"));
         Assert.StartsWith("20.", Play.Text("AverageScore"));
         Assert.Equal(new[] { 10f, 30f, 0f }, Play.Find<TopScores>().topScores[..3]);
     }
@@ -241,7 +248,7 @@ public class UpgradeTests
     [Fact]
     public void CoinTotalsEaseToTheStoredValue()
     {
-        Play.Start("Upgrade", ("TotalCoin", 1500));
+        Play.Start("Upgrade", ("TotalCoin", 1500), ("Coin", 30));
         Assert.Equal("1500", Play.Text("TotalCoins"));
         Play.Wait(0.1f);
         Play.Click("BuyShield");
@@ -249,7 +256,7 @@ public class UpgradeTests
         Assert.NotEqual("500", Play.Text("TotalCoins"));
         Play.Wait(3);
         Assert.Equal("500", Play.Text("TotalCoins"));
-        Assert.Equal("1000", Play.Text("CoinValue"));
+        Assert.Equal("30", Play.Text("CoinValue"));
     }
 
     [Fact]
