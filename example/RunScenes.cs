@@ -387,7 +387,7 @@ public static partial class Scenes
         {
             var step = Obj("TutorialStep" + i, canvas, ui: true);
             Text("TutorialText" + i, step, steps[i]);
-            Button("CloseTutorial" + i, step, tutorial.CloseTutorial);
+            Button("CloseTutorial" + i, step, tutorial.CloseTutorial, () => step.SetActive(false));
             return Hidden(step);
         }).ToArray();
         for (int i = 1; i < steps.Length; i++)

@@ -81,6 +81,7 @@ public class LevelGeneratorAdvance : MonoBehaviour
         {
             SpawmMoreNewBox();
         }
+        noOfBox++;
     }
 
     void SpawnEasyBox()

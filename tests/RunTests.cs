@@ -174,6 +174,24 @@ public class RunTests
     }
 
     [Fact]
+    public void MediumSegmentsAreLaidAfterTheEasyOnes()
+    {
+        Play.Start("Game");
+        // The test moves what the generator watches, five easy segments past its first one.
+        var view = new GameObject("View").transform;
+        Play.Find<LevelGeneratorAdvance>().camera = view;
+        for (int x = 61; x <= 361; x += 60)
+        {
+            Assert.False(MediumSegment);
+            view.position = new Vector3(x, 0, 0);
+            Play.Wait(0.6f);
+        }
+        Assert.True(MediumSegment);
+    }
+
+    static GameObject MediumSegment => GameObject.Find("MediumSegmentShooter(Clone)") ?? GameObject.Find("MediumSegmentSpawner(Clone)");
+
+    [Fact]
     public void ShootersFireBulletsAndSpawnersDropBlocksWhileThePlayerIsInside()
     {
         Play.Start("Game");
@@ -477,6 +495,7 @@ public class RunTests
         Assert.True(PauseUI.gameIsPaused);
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
         Play.Click("CloseTutorial0");
+        Assert.False(GameObject.Find("TutorialStep0"));
         Play.Wait(3.5f);
         Assert.True(GameObject.Find("TutorialStep1"));
         Assert.True(PauseUI.gameIsPaused);
