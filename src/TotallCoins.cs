@@ -22,14 +22,14 @@ public class TotallCoins : MonoBehaviour
         {
             // Above a gap of 40 coins the step is proportional to the gap, for example a gap of
             // 400 moves 800 per second, so large changes settle in roughly the same time. Smaller
-            // gaps move at a flat 40 coins per second.
+            // gaps move at a flat 40 coins per second and stop on the stored total.
             if (PlayerPrefs.GetInt("TotalCoin") - totalCoins > 40)// if the  diffrence between coin is grater than 40 it will inciease more fast
             {
                 totalCoins += Time.deltaTime * ((PlayerPrefs.GetInt("TotalCoin") - totalCoins) * 2);
             }
             else
             {
-                totalCoins += Time.deltaTime * 40;
+                totalCoins = Mathf.Min(totalCoins + Time.deltaTime * 40, PlayerPrefs.GetInt("TotalCoin"));
             }
         }
         if (totalCoins > PlayerPrefs.GetInt("TotalCoin"))
@@ -40,10 +40,10 @@ public class TotallCoins : MonoBehaviour
             }
             else
             {
-                totalCoins -= Time.deltaTime * 40;
+                totalCoins = Mathf.Max(totalCoins - Time.deltaTime * 40, PlayerPrefs.GetInt("TotalCoin"));
             }
         }
-        // Shown rounded, so a value that overshoots by a fraction still reads as the stored total.
+        // Shown rounded to whole coins.
         totalCoinsText.text = totalCoins.ToString("0");
     }
 }

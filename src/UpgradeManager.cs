@@ -102,22 +102,21 @@ public class UpgradeManager : MonoBehaviour
 
     public void BoostUpgrade()
     {
-        // Buying needs a level below maxUpgrades and enough coins. Otherwise the more-coins popup
-        // opens, even when the track is already maxed.
+        // Buying needs a level below maxUpgrades and enough coins. Otherwise, while the track is
+        // not maxed, the more-coins popup opens.
         if (PlayerPrefs.GetInt("BoostU") < maxUpgrades && PlayerPrefs.GetInt("TotalCoin") >= PlayerPrefs.GetInt("BoostUM"))
         {
             // Coins are spent before the level rises, so the old "BoostUM" value is the price
             // charged.
             PlayerPrefs.SetInt("TotalCoin", PlayerPrefs.GetInt("TotalCoin") - PlayerPrefs.GetInt("BoostUM"));
             PlayerPrefs.SetInt("BoostU", PlayerPrefs.GetInt("BoostU") + 1);
+            // Every level adds its time. 4 seconds is the starting duration if none is stored.
+            PlayerPrefs.SetFloat("BoostTime", PlayerPrefs.GetFloat("BoostTime", 4f) + boostUpgradeAmount);
 
             if (PlayerPrefs.GetInt("BoostU") < maxUpgrades)
             {
                 PlayerPrefs.SetInt("BoostUM", boostUpgradeMoney[PlayerPrefs.GetInt("BoostU")]);
-                // The duration grows only while another level remains, so the purchase that
-                // reaches maxUpgrades adds no time and plays no sound. 4 seconds is the starting
-                // duration if none is stored.
-                PlayerPrefs.SetFloat("BoostTime", PlayerPrefs.GetFloat("BoostTime", 4f) + boostUpgradeAmount);
+                // The purchase that reaches maxUpgrades plays no sound.
                 AudioManager.instance.Play("Upgrade");
             }
             else
@@ -128,7 +127,7 @@ public class UpgradeManager : MonoBehaviour
             // Overwrites the "Upgraded" label set just above with the last price.
             boostUpgradeMoneyText.text = PlayerPrefs.GetInt("BoostUM").ToString();
         }
-        else
+        else if (PlayerPrefs.GetInt("BoostU") < maxUpgrades)
         {
             MoreCoinPopup.MoreCoinPopupAppear();
         }
@@ -141,10 +140,10 @@ public class UpgradeManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("TotalCoin", PlayerPrefs.GetInt("TotalCoin") - PlayerPrefs.GetInt("SBoostUM"));
             PlayerPrefs.SetInt("SBoostU", PlayerPrefs.GetInt("SBoostU") + 1);
+            PlayerPrefs.SetFloat("SBoostTime", PlayerPrefs.GetFloat("SBoostTime", 4f) + sBoostUpgradeAmount);
             if (PlayerPrefs.GetInt("SBoostU") < maxUpgrades)
             {
                 PlayerPrefs.SetInt("SBoostUM", sBoostUpgradeMoney[PlayerPrefs.GetInt("SBoostU")]);
-                PlayerPrefs.SetFloat("SBoostTime", PlayerPrefs.GetFloat("SBoostTime", 4f) + sBoostUpgradeAmount);
                 AudioManager.instance.Play("Upgrade");
             }
             else
@@ -154,7 +153,7 @@ public class UpgradeManager : MonoBehaviour
             sBoostSlider.value = (PlayerPrefs.GetInt("SBoostU") + 1) * increaser;
             sBoostUpgradeMoneyText.text = PlayerPrefs.GetInt("SBoostUM").ToString();
         }
-        else
+        else if (PlayerPrefs.GetInt("SBoostU") < maxUpgrades)
         {
             MoreCoinPopup.MoreCoinPopupAppear();
         }
@@ -167,12 +166,12 @@ public class UpgradeManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("TotalCoin", PlayerPrefs.GetInt("TotalCoin") - PlayerPrefs.GetInt("ShieldUM"));
             PlayerPrefs.SetInt("ShieldU", PlayerPrefs.GetInt("ShieldU") + 1);
+            PlayerPrefs.SetFloat("ShieldTime", PlayerPrefs.GetFloat("ShieldTime", 4f) + shieldUpgradeAmount);
 
 
             if (PlayerPrefs.GetInt("ShieldU") < maxUpgrades)
             {
                 PlayerPrefs.SetInt("ShieldUM", shieldUpgradeMoney[PlayerPrefs.GetInt("ShieldU")]);
-                PlayerPrefs.SetFloat("ShieldTime", PlayerPrefs.GetFloat("ShieldTime", 4f) + shieldUpgradeAmount);
                 AudioManager.instance.Play("Upgrade");
             }
             else
@@ -183,7 +182,7 @@ public class UpgradeManager : MonoBehaviour
             shieldSlider.value = (PlayerPrefs.GetInt("ShieldU") + 1) * increaser;
             shieldUpgradeMoneyText.text = PlayerPrefs.GetInt("ShieldUM").ToString();
         }
-        else
+        else if (PlayerPrefs.GetInt("ShieldU") < maxUpgrades)
         {
             MoreCoinPopup.MoreCoinPopupAppear();
         }

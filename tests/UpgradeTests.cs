@@ -56,10 +56,10 @@ public class UpgradeTests
         Play.Wait(0.1f);
         Assert.Equal(5, PlayerPrefs.GetInt("ShieldU"));
         Assert.Equal(5000 - 3100, Coins);
-        // The last level adds no time: four of the five purchases add a second each.
-        Assert.Equal(8f, PlayerPrefs.GetFloat("ShieldTime"));
+        // Each of the five purchases adds a second, the last one too.
+        Assert.Equal(9f, PlayerPrefs.GetFloat("ShieldTime"));
         Assert.Equal("Upgraded", Play.Text("ShieldPrice"));
-        Assert.Equal(1, MoreCoins.TriggerCount("Move"));
+        Assert.Equal(0, MoreCoins.TriggerCount("Move"));
     }
 
     [Fact]
@@ -243,6 +243,12 @@ public class UpgradeTests
         Assert.Equal("2", Play.Text("Attempts"));
         Assert.StartsWith("20.", Play.Text("AverageScore"));
         Assert.Equal(new[] { 10f, 30f, 0f }, Play.Find<TopScores>().topScores[..3]);
+
+        PlayerPrefs.SetInt("NOTP", 1001);
+        PlayerPrefs.SetFloat("Score1001", 50);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Upgrade");
+        Play.Wait(0.1f);
+        Assert.Equal(50f, Play.Find<TopScores>().topScores[1000]);
     }
 
     [Fact]
