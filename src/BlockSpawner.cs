@@ -38,10 +38,9 @@ public class BlockSpawner : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
+            // The loop checks startSpawning only after each wait; a player back by then keeps
+            // the same loop going.
             startSpawning = false;
-            // Clearing spawing lets the next entry start a fresh coroutine. The loop checks
-            // startSpawning only after each wait.
-            spawing = false;
         }
     }
 
@@ -55,5 +54,7 @@ public class BlockSpawner : MonoBehaviour
             Instantiate(block, transform.position, Quaternion.identity);
             Debug.Log("Spawned");
         }
+        // The loop has ended, so the next entry starts a fresh coroutine.
+        spawing = false;
     }
 }

@@ -92,9 +92,8 @@ public class DestroyAnyThing : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // A single tag cannot equal both values, so this branch never runs and every trigger
-        // restarts scanning.
-        if (collision.gameObject.tag == "Ground" && collision.gameObject.tag == "Player")
+        // Ground and Player leave finish as it is; any other trigger restarts scanning.
+        if (collision.gameObject.tag == "Ground" || collision.gameObject.tag == "Player")
         {
            
         }
@@ -115,7 +114,7 @@ public class DestroyAnyThing : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Ground" && collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Ground" || collision.gameObject.tag == "Player")
         {
             
         }

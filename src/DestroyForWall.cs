@@ -47,10 +47,7 @@ public class DestroyForWall : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// OnCollisionEnter is the 3D callback; it does not fire for Physics 2D contacts.
-    /// </summary>
-    private void OnCollisionEnter(Collision collision)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
         if(collision.gameObject.tag != "Player")
         {

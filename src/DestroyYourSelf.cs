@@ -33,10 +33,7 @@ public class DestroyYourSelf : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// This is the 3D collision callback, so 2D colliders do not trigger it.
-    /// </summary>
-    private void OnCollisionEnter(Collision collision)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
         if (collision.gameObject.tag != "Player")
         {

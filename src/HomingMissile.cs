@@ -163,7 +163,7 @@ public class HomingMissile : MonoBehaviour
 
 
 
-        if (collision.gameObject.tag == "Ground"|| collision.gameObject.tag == "Wall")
+        if (collision.gameObject.tag == "Ground")
         {
 
             Destroy();

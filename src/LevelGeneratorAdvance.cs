@@ -88,8 +88,8 @@ public class LevelGeneratorAdvance : MonoBehaviour
     {
         int random = Random.Range(0, easyBoxes.Length);
 
-        // A pick equal to previousBoxNo is rerolled by calling again.
-        if (previousBoxNo == random)
+        // A pick equal to previousBoxNo is rerolled by calling again, unless the pool has one prefab.
+        if (previousBoxNo == random && easyBoxes.Length > 1)
         {
             SpawnEasyBox();
         }
@@ -137,7 +137,7 @@ public class LevelGeneratorAdvance : MonoBehaviour
     {
         int random = Random.Range(0, mediumBoxes.Length);
 
-        if (previousBoxNo == random)
+        if (previousBoxNo == random && mediumBoxes.Length > 1)
         {
             SpawnMediumBox();
         }

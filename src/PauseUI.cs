@@ -30,7 +30,7 @@ public class PauseUI : MonoBehaviour
     IEnumerator ShowBannerWhenReady()
     {
         // WaitForSeconds uses scaled time, so this polling stalls while timeScale is 0.
-        while (!Advertisement.IsReady("banner"))
+        while (!Advertisement.IsReady(bannerPlacement))
         {
             yield return new WaitForSeconds(0.5f);
         }

@@ -427,10 +427,14 @@ public class Player : MonoBehaviour
     }
     /// <summary>
     /// Only marks the player inactive; PlayerManager notices isActive is false and destroys the
-    /// object on its next Update.
+    /// object on its next Update. A second hit before then does nothing.
     /// </summary>
     public void Dead()
     {
+        if (!pm.isActive)
+        {
+            return;
+        }
         isColliding = false;
         pm.isActive = false;
         AudioManager.instance.Play("Death");
@@ -657,15 +661,11 @@ public class Player : MonoBehaviour
     }
     private void OnCollisionExit2D(Collision2D collision)
     {
-        // The contact timer is reset only while unshielded; leaving a wall while shielded keeps
-        // isColliding and the accumulated time.
-        if (currentCState == CollisionState.Normal)
+        // Leaving a solid object resets the contact timer, shielded or not.
+        if (collision.gameObject.tag == "Wall" || collision.gameObject.tag == "Ramp" || collision.gameObject.tag == "Bullet" || collision.gameObject.tag == "Block" || collision.gameObject.tag == "FreeWall")
         {
-            if (collision.gameObject.tag == "Wall" || collision.gameObject.tag == "Ramp" || collision.gameObject.tag == "Bullet" || collision.gameObject.tag == "Block" || collision.gameObject.tag == "FreeWall")
-            {
-                isColliding = false;
-                collisionTime = 0f;
-            }
+            isColliding = false;
+            collisionTime = 0f;
         }
     }
     private void OnTriggerEnter2D(Collider2D collision)
@@ -680,13 +680,16 @@ public class Player : MonoBehaviour
 
             Destroy(collision.gameObject);
         }
-        // A second AntiGravity pickup while already flipped negates again, restoring normal
-        // gravity, and the timer is not reset.
+        // A second AntiGravity pickup while already flipped keeps the flip, and the timer is not
+        // reset.
         if(collision.gameObject.tag == "AntiGravity")
         {
+            if (!upSideDown)
+            {
+                jumpForce = -jumpForce;
+                rb.gravityScale = -rb.gravityScale;
+            }
             upSideDown = true;
-            jumpForce = -jumpForce;    
-            rb.gravityScale = -rb.gravityScale;
             Instantiate(upSideParticles, transform.position, Quaternion.identity);
             Destroy(collision.gameObject);
         }

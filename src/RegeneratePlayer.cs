@@ -53,6 +53,8 @@ public class RegeneratePlayer : MonoBehaviour
                 AudioManager.instance.Play("PClick");
                 upe.SetToMove(1);
                 upe.Active(true);
+                AudioManager.instance.Play("DeadUI");
+                AudioManager.instance.Stop("LevelTheme");
                 Destroy(mainGO);
                 Destroy(this.gameObject);
             }

@@ -47,7 +47,8 @@ public class Saw : MonoBehaviour
     {
         if (!start)
         {
-            // Each physics step while inactive schedules another CheckR 1.5 s later.
+            // Each physics step while inactive schedules another CheckR 1.5 s later; only the
+            // first one that finds the camera near starts the saw.
             Invoke("CheckR", 1.5f);
         }
 
@@ -59,10 +60,10 @@ public class Saw : MonoBehaviour
 
     void CheckR()
     {
-        if (Camera.main.transform.position.x > thisTransform.position.x - 80f)
+        if (!start && Camera.main.transform.position.x > thisTransform.position.x - 80f)
         {
             start = true;
-            // The saw sound plays each time CheckR succeeds.
+            // The saw sound plays once, when the saw starts.
             AudioManager.instance.Play("Saw");
         }
     }

@@ -21,8 +21,9 @@ public class ScoreScreenPanels : MonoBehaviour
         else
         {
             gameObject.SetActive(false);
+            // A hidden marker clears nothing.
+            return;
         }
-        // The clear still runs when hidden, at the unmoved position.
         Collider2D[] cols = Physics2D.OverlapBoxAll(transform.position, new Vector2(lengthX, lengthY), 0f);
         for (int i = 0; i < cols.Length; i++)
         {

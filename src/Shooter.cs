@@ -18,13 +18,16 @@ public class Shooter : MonoBehaviour
     {
         if(shoot)
         {
-            // The check runs before Shoot, so this frame can still fire. The shot count is never
-            // reset, so a turret stays spent after its limit.
+            // A turret that has fired maxBullets stops. The shot count is never reset, so it
+            // stays spent after its limit.
             if(tempBullet >= maxBullets)
             {
                 shoot = false;
             }
-            Shoot();
+            else
+            {
+                Shoot();
+            }
         }
     }
     public void Shoot()

@@ -44,8 +44,7 @@ public class StartPowerUPs : MonoBehaviour
             shieldButton.interactable = false;
         }
 
-        // Taking any power-up calls PowerUpTaken straight away. The scheduled call still fires
-        // later and sets the "Move" trigger a second time.
+        // Taking any power-up calls PowerUpTaken straight away, which cancels this scheduled call.
         Invoke("PowerUpTaken", 5);// player must take powers in 5 seconds else panel goes away
     }
     void Update()
@@ -58,6 +57,7 @@ public class StartPowerUPs : MonoBehaviour
     /// </summary>
     void PowerUpTaken()
     {
+        CancelInvoke("PowerUpTaken");
         boosterButton.interactable = false;
         doubleCoinButton.interactable = false; ;
         shieldButton.interactable = false;

@@ -5,12 +5,12 @@ public class TutorialCheckPoint : MonoBehaviour
     float tempTime = 1;
     /// <summary>
     /// A lerp factor of 1 jumps straight to the target, so time changes at once to half speed
-    /// inside the checkpoint and back to normal on leaving. It also overrides any other timeScale
-    /// while they differ.
+    /// inside the checkpoint and back to normal on leaving. Only the checkpoint holding the player
+    /// overrides any other timeScale while they differ.
     /// </summary>
     void Update()
     {
-        if(Time.timeScale != tempTime)
+        if(tempTime != 1 && Time.timeScale != tempTime)
         {
             Time.timeScale = Mathf.Lerp(Time.timeScale, tempTime, 1f);
         }
@@ -27,6 +27,7 @@ public class TutorialCheckPoint : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             tempTime = 1;
+            Time.timeScale = tempTime;
         }
     }
 }

@@ -141,10 +141,14 @@ public class RunTests
         low.transform.localScale = new Vector3(1, 0.5f, 1);
         Play.Wait(0.8f);
         Assert.True(Runner.collisionTime > 0.3f);
+        // A shield taken against the wall: leaving the wall still ends the contact.
+        Ahead(Pickup("Shield"), 0, -3);
         Jump(0.3f);
         Play.Wait(1.5f);
         Assert.True(Manager.isActive);
         Assert.True(X > low.transform.position.x);
+        Assert.Equal(0, Runner.collisionTime);
+        Play.Wait(3);
 
         Ahead(Wall, 2, -2.5f);
         Play.Wait(0.8f);
@@ -177,16 +181,20 @@ public class RunTests
     public void MediumSegmentsAreLaidAfterTheEasyOnes()
     {
         Play.Start("Game");
-        // The test moves what the generator watches, five easy segments past its first one.
+        // The test moves what the generator watches, five easy segments past its first one, and
+        // leaves one prefab in each pool, so a pick repeats the last.
         var view = new GameObject("View").transform;
-        Play.Find<LevelGeneratorAdvance>().camera = view;
+        var generator = Play.Find<LevelGeneratorAdvance>();
+        generator.camera = view;
+        generator.easyBoxes = generator.easyBoxes[..1];
+        generator.mediumBoxes = generator.mediumBoxes[..1];
         for (int x = 61; x <= 361; x += 60)
         {
             Assert.False(MediumSegment);
             view.position = new Vector3(x, 0, 0);
             Play.Wait(0.6f);
         }
-        Assert.True(MediumSegment);
+        Assert.True(GameObject.Find("MediumSegmentShooter(Clone)"));
     }
 
     static GameObject MediumSegment => GameObject.Find("MediumSegmentShooter(Clone)") ?? GameObject.Find("MediumSegmentSpawner(Clone)");
@@ -202,6 +210,18 @@ public class RunTests
         Play.Wait(2.5f);
         Assert.Equal(3, Count("Bullet", -50, 50));
         Assert.True(Count("Block", -50, 50) > 0);
+
+        // Left and entered again within a wait, a spawner keeps dropping a block a second.
+        Play.Start("Game");
+        Play.Wait(0.2f);
+        var spawner = Ahead(Play.Find<LevelGeneratorAdvance>().mediumBoxes[0].transform.Cast<Transform>().First(t => t.name == "BlockSpawner").gameObject, -2, 1);
+        spawner.transform.localScale = new Vector3(10, 1, 1);
+        Play.Wait(0.5f);
+        spawner.transform.position += new Vector3(0, 100, 0);
+        Play.Wait(0.05f);
+        spawner.transform.position -= new Vector3(0, 100, 0);
+        Play.Wait(2.9f);
+        Assert.Equal(3, Count("Block", -20, 20));
     }
 
     [Fact]
@@ -224,6 +244,9 @@ public class RunTests
         Assert.True(falling.GetComponent<PlatformParticles>().particle.gameObject.activeSelf);
         Assert.NotEqual(sawY, saw.transform.position.y);
         Assert.NotEqual(0, saw.transform.localEulerAngles.z);
+        // The saw started at about 1.7 s and its sound plays once, for one second.
+        Play.Wait(1);
+        Assert.False(Play.Plays("Saw"));
     }
 
     [Fact]
@@ -275,7 +298,11 @@ public class RunTests
         Assert.True(Runner.upSideDown);
         Assert.True(Body.gravityScale < 0);
         Assert.True(GameObject.Find("AntiGravitySlider"));
-        Play.Wait(5);
+        Play.Wait(1.5f);
+        Ahead(Pickup("AntiGravity"), 1, Manager.playerGO.transform.position.y);
+        Play.Wait(0.5f);
+        Assert.True(Body.gravityScale < 0);
+        Play.Wait(3);
         Assert.False(Runner.upSideDown);
         Assert.True(Body.gravityScale > 0);
 
@@ -505,6 +532,7 @@ public class RunTests
         Play.Click("CloseTutorial1");
         Play.Wait(3.5f);
         Play.Click("CloseTutorial2");
+        Object.Instantiate(GameObject.Find("TutorialCheckPoint"), new Vector3(150, 0, 0), Quaternion.identity);
         RunTo(58);
         Assert.Equal(0.5f, Time.timeScale);
         RunTo(67);

@@ -259,6 +259,12 @@ namespace UnityEngine
             invokes.Enqueue((owner, m), (time + delay, invokeSeq++));
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner, string name)
+        {
+            var m = Find(owner.GetType(), name);
+            while (invokes.Remove((owner, m), out _, out _)) { }
+        }
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
             var r = new Routine { owner = owner, body = body };

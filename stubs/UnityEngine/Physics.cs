@@ -69,12 +69,6 @@ namespace UnityEngine
         public Transform transform => collider.transform;
     }
 
-    /// <summary>The 3D collision type; the 2D stand-in never sends it.</summary>
-    public class Collision
-    {
-        public GameObject gameObject { get; }
-    }
-
     public static class Physics2D
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
