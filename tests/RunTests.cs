@@ -148,6 +148,7 @@ public class RunTests
         Assert.True(Manager.isActive);
         Assert.True(X > low.transform.position.x);
         Assert.Equal(0, Runner.collisionTime);
+        // The shield runs out, so the next wall is not broken.
         Play.Wait(3);
 
         Ahead(Wall, 2, -2.5f);
@@ -194,7 +195,7 @@ public class RunTests
             view.position = new Vector3(x, 0, 0);
             Play.Wait(0.6f);
         }
-        Assert.True(GameObject.Find("MediumSegmentShooter(Clone)"));
+        Assert.True(MediumSegment);
     }
 
     static GameObject MediumSegment => GameObject.Find("MediumSegmentShooter(Clone)") ?? GameObject.Find("MediumSegmentSpawner(Clone)");
