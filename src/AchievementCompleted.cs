@@ -11,8 +11,8 @@ public class AchievementCompleted : MonoBehaviour
     private void Awake()
     {
         // TotalA and CompletedA are written elsewhere; both read 0 until then.
-        achmtProgressSlider.maxValue = (float)PlayerPrefs.GetInt("TotalA");
-        achmtProgressSlider.value = (float)PlayerPrefs.GetInt("CompletedA");
+        achmtProgressSlider.maxValue = PlayerPrefs.GetInt("TotalA");
+        achmtProgressSlider.value = PlayerPrefs.GetInt("CompletedA");
         totallAchmtText.text = PlayerPrefs.GetInt("TotalA").ToString("0");
         completedAchmtText.text = PlayerPrefs.GetInt("CompletedA").ToString("0");
     }

@@ -53,8 +53,7 @@ public class AdManager : MonoBehaviour
         {
             if (Monetization.IsReady(interstitialPlacemenetId))
             {
-                ShowAdPlacementContent ad = null;
-                ad = Monetization.GetPlacementContent(interstitialPlacemenetId) as ShowAdPlacementContent;
+                ShowAdPlacementContent ad = Monetization.GetPlacementContent(interstitialPlacemenetId) as ShowAdPlacementContent;
 
                 if (ad != null)
                 {
@@ -76,8 +75,7 @@ public class AdManager : MonoBehaviour
 
         if (Monetization.IsReady(rewardedAdPlacementId))
         {
-            ShowAdPlacementContent ad = null;
-            ad = Monetization.GetPlacementContent(rewardedAdPlacementId) as ShowAdPlacementContent;
+            ShowAdPlacementContent ad = Monetization.GetPlacementContent(rewardedAdPlacementId) as ShowAdPlacementContent;
 
             if (ad != null)
             {

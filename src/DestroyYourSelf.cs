@@ -14,7 +14,7 @@ public class DestroyYourSelf : MonoBehaviour
     void Start()
     {
         // Stores a copy of the start position, so later checks keep using that spot.
-        transPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        transPos = transform.position;
         Check();
     }
     void Check()
@@ -43,6 +43,6 @@ public class DestroyYourSelf : MonoBehaviour
     private void OnDrawGizmosSelected()
     {
         Gizmos.color = Color.green;
-        Gizmos.DrawWireCube(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(lengthX, lengthY, 0));
+        Gizmos.DrawWireCube(transform.position, new Vector3(lengthX, lengthY, 0));
     }
 }

@@ -111,7 +111,7 @@ public class MainUIManager : MonoBehaviour
     void ScoreAndCoins()
     {
         // Shows a tenth of pm.score as metres, e.g. 1234 shows "123 m".
-        scoreText.text = (((pm.score * 0.1f)).ToString("0") + " m");
+        scoreText.text = (pm.score * 0.1f).ToString("0") + " m";
         coinsText.text = tempCoinValue.ToString("0");
         // The shown coin count climbs 0.3 per frame toward the stored value, so 30 new coins take
         // 100 frames to catch up.

@@ -9,11 +9,11 @@ public class PlayerMask : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        GameObject SpriteClone = Instantiate(spriteMask, transform.position, spriteMask.transform.localRotation);
+        Instantiate(spriteMask, transform.position, spriteMask.transform.localRotation);
     }
 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        GameObject SpriteClone = Instantiate(spriteMask, transform.position, spriteMask.transform.localRotation);
+        Instantiate(spriteMask, transform.position, spriteMask.transform.localRotation);
     }
 }

@@ -59,7 +59,7 @@ public class StartPowerUPs : MonoBehaviour
     {
         CancelInvoke("PowerUpTaken");
         boosterButton.interactable = false;
-        doubleCoinButton.interactable = false; ;
+        doubleCoinButton.interactable = false;
         shieldButton.interactable = false;
 
         anim.SetTrigger("Move");

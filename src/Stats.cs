@@ -95,20 +95,20 @@ public class Stats : MonoBehaviour
         // reflected. The last step can overshoot the target by up to one frame's increment.
         if (tempAchivementValue < PlayerPrefs.GetInt("CompletedA"))
         {
-            tempAchivementValue += Time.deltaTime * (sliderSpeed);
+            tempAchivementValue += Time.deltaTime * sliderSpeed;
         }
         if (tempPlayerTextureValue < PlayerPrefs.GetInt("NPT"))
         {
-            tempPlayerTextureValue += Time.deltaTime * (sliderSpeed);
+            tempPlayerTextureValue += Time.deltaTime * sliderSpeed;
         }
 
         if (tempPlayerColorValue < PlayerPrefs.GetInt("NPC"))
         {
-            tempPlayerColorValue += Time.deltaTime * (sliderSpeed);
+            tempPlayerColorValue += Time.deltaTime * sliderSpeed;
         }
         if (tempPlatformTextureValue < PlayerPrefs.GetInt("NLT"))
         {
-            tempPlatformTextureValue += Time.deltaTime * (sliderSpeed);
+            tempPlatformTextureValue += Time.deltaTime * sliderSpeed;
         }
         if (tempAverageScore < PlayerPrefs.GetFloat("AverageS"))
         {
@@ -132,7 +132,7 @@ public class Stats : MonoBehaviour
         achivementSlider.value = tempAchivementValue;
         playerTextureSlider.value = tempPlayerTextureValue;
         playerColorSlider.value = tempPlayerColorValue;
-        platformTextureSlider.value = (tempPlatformTextureValue);
+        platformTextureSlider.value = tempPlatformTextureValue;
     }
 
     // set text
