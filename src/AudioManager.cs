@@ -8,7 +8,7 @@ public class AudioManager : MonoBehaviour
     [HideInInspector] public bool mute;
     int loading;
 
-    int stop1 = 1;
+    int musicState = 1;
 
     public Sound[] sounds;
 
@@ -40,7 +40,7 @@ public class AudioManager : MonoBehaviour
 
     void Start()
     {        
-        stop1 = 1;        
+        musicState = 1;        
     }
 
     // Update is called once per frame
@@ -54,36 +54,36 @@ public class AudioManager : MonoBehaviour
         {
             loading = 0;
         }
-        // stop1 1 means the music for the current state is not yet set; 2 means done. Scenes 0..4
-        // play Theme.
-        if (sceneIndex <= 4 && stop1 == 1 && LevelLoader.isLoading == false)
+        // musicState 1 means the music for the current state is not yet set; 2 means done. Scenes
+        // 0..4 play Theme.
+        if (sceneIndex <= 4 && musicState == 1 && LevelLoader.isLoading == false)
         {
             Play("Theme");
             Stop("Loading");
             Stop("LevelTheme");
             Stop("DeadUI");
-            stop1 = 2;
+            musicState = 2;
         }
 
-        // Starting a load resets stop1 so music is picked again when it ends.
+        // Starting a load resets musicState so music is picked again when it ends.
         if (LevelLoader.isLoading == true && loading == 0)
         {
             Play("Loading");
             Stop("Theme");
             Stop("DeadUI");
             loading = 1;
-            stop1 = 1;
+            musicState = 1;
         }
 
         // Scenes 5 and 6 stop menu music and start nothing here.
         if (sceneIndex == 5 || sceneIndex == 6)
         {
-            if (stop1 == 1 && LevelLoader.isLoading == false)
+            if (musicState == 1 && LevelLoader.isLoading == false)
             {
                 Stop("Theme");
                 Stop("Loading");
                 Stop("DeadUI");
-                stop1 = 2;
+                musicState = 2;
             }
         }
 

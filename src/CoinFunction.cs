@@ -26,8 +26,8 @@ public class CoinFunction : MonoBehaviour
             Instantiate(deadParticle, transform.position, Quaternion.identity);
             AudioManager.instance.Play("Coin");
             // The popup is placed at a screen point 2 units right of the coin.
-            GameObject PopUp = Instantiate(popUp, Camera.main.WorldToScreenPoint(new Vector3(transform.position.x + 2, transform.position.y, transform.position.z)), Quaternion.identity);
-            PopUp.GetComponent<PopUpText>().textValue = coinValue;
+            GameObject popUpInstance = Instantiate(popUp, Camera.main.WorldToScreenPoint(new Vector3(transform.position.x + 2, transform.position.y, transform.position.z)), Quaternion.identity);
+            popUpInstance.GetComponent<PopUpText>().textValue = coinValue;
             PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + coinValue);
             Destroy(gameObject);
         }
@@ -45,8 +45,8 @@ public class CoinFunction : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             Instantiate(deadParticle, transform.position, Quaternion.identity);
-            GameObject PopUp = Instantiate(popUp, Camera.main.WorldToScreenPoint(new Vector3(transform.position.x + 2, transform.position.y, transform.position.z)), Quaternion.identity);
-            PopUp.GetComponent<PopUpText>().textValue = coinValue;
+            GameObject popUpInstance = Instantiate(popUp, Camera.main.WorldToScreenPoint(new Vector3(transform.position.x + 2, transform.position.y, transform.position.z)), Quaternion.identity);
+            popUpInstance.GetComponent<PopUpText>().textValue = coinValue;
             PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + coinValue);
             Destroy(gameObject);
         }

@@ -12,7 +12,7 @@ public class CoinGenerator : MonoBehaviour
     Vector3 spawnPosition;
     public float minX = 5f;
     public float maxX = 15f;
-    int gn = 1;
+    int generation = 1;
     public int[] platformLengther;
     // Start is called before the first frame update
     void Start()
@@ -40,14 +40,14 @@ public class CoinGenerator : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Fires once the camera is within 20 units of the last coin; gn chooses which batch to
-        // spawn next.
-        if (Camera.main.transform.position.x > (spawnPosition.x - 20f) && gn == 1)
+        // Fires once the camera is within 20 units of the last coin; generation chooses which batch
+        // to spawn next.
+        if (Camera.main.transform.position.x > (spawnPosition.x - 20f) && generation == 1)
         {
             GeneratMoreCoins();
            
         }
-        else if (Camera.main.transform.position.x > (spawnPosition.x - 20f) && gn == 2)
+        else if (Camera.main.transform.position.x > (spawnPosition.x - 20f) && generation == 2)
         {
             GeneratMoreCoins2();
             
@@ -65,8 +65,8 @@ public class CoinGenerator : MonoBehaviour
             Instantiate(coins[Random.Range(0, platformLengther[0])], spawnPosition, Quaternion.identity);
             
         }
-        // Switching gn stops this batch from running again on the next frame.
-        gn = 2;
+        // Switching generation stops this batch from running again on the next frame.
+        generation = 2;
     }
     void GeneratMoreCoins2()
     {

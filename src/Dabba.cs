@@ -22,9 +22,9 @@ public class Dabba : MonoBehaviour
         {
             AudioManager.instance.Play("Box");
             // The popup is placed at screen coordinates, which suits a UI canvas object.
-            GameObject instal = Instantiate(popUpCoin, Camera.main.WorldToScreenPoint(transform.position), Quaternion.identity);
+            GameObject popUpInstance = Instantiate(popUpCoin, Camera.main.WorldToScreenPoint(transform.position), Quaternion.identity);
             Instantiate(particle, this.transform.position, Quaternion.identity);
-            instal.GetComponent<PopUpText>().textValue = tempCoin;
+            popUpInstance.GetComponent<PopUpText>().textValue = tempCoin;
             PlayerPrefs.SetInt("DC", PlayerPrefs.GetInt("DC") + 1);
             if(PlayerPrefs.GetInt("DC") >= 2)
             {

@@ -46,8 +46,8 @@ public class LevelGenerator : MonoBehaviour
                 spawnPosition.x += Random.Range(minX, maxX);
                 // Random.Range with two equal ints returns that int, so the first 30 platforms
                 // always use PlatformPrefabs[0].
-                var PP = PlatformPrefabs[Random.Range(0, 0)];
-                GameObject platformInstance = Instantiate(PP, spawnPosition, PP.transform.rotation);
+                var prefab = PlatformPrefabs[Random.Range(0, 0)];
+                Instantiate(prefab, spawnPosition, prefab.transform.rotation);
             }
            
             else if (i >= 30)
@@ -56,8 +56,8 @@ public class LevelGenerator : MonoBehaviour
                 spawnPosition.x += Random.Range(minX + 1, maxX + 1);
                 // The int upper bound is exclusive, so platformLengther[0] may be at most
                 // PlatformPrefabs.Length.
-                var PP = PlatformPrefabs[Random.Range(0, platformLengther[0])];
-                GameObject platformInstance = Instantiate(PP, spawnPosition, PP.transform.rotation);
+                var prefab = PlatformPrefabs[Random.Range(0, platformLengther[0])];
+                Instantiate(prefab, spawnPosition, prefab.transform.rotation);
             }
 
         }
@@ -102,15 +102,15 @@ public class LevelGenerator : MonoBehaviour
                 // Gaps in these batches are 1.2 to 3.5 with the defaults, wider than in the
                 // opening batch.
                 spawnPosition.x += Random.Range(minX + 1, maxX + 2);
-                var PP = PlatformPrefabs[Random.Range(0, 0)];
-                GameObject platformInstance = Instantiate(PP, spawnPosition, PP.transform.rotation);
+                var prefab = PlatformPrefabs[Random.Range(0, 0)];
+                Instantiate(prefab, spawnPosition, prefab.transform.rotation);
             }
 
         else if(i >= 20)
             {
                 spawnPosition.x += Random.Range(minX + 1, maxX + 2);
-                var PP = PlatformPrefabs[Random.Range(0, platformLengther[0])];
-                GameObject platformInstance = Instantiate(PP, spawnPosition, PP.transform.rotation);
+                var prefab = PlatformPrefabs[Random.Range(0, platformLengther[0])];
+                Instantiate(prefab, spawnPosition, prefab.transform.rotation);
             }
         }
     }

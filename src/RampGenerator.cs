@@ -23,8 +23,8 @@ public class RampGenerator : MonoBehaviour
             spawnPosition.y = levelHeight;
             spawnPosition.x += Random.Range(minX, maxX);
             // Random.Range(0, 0) with ints returns 0, so the first batch uses only prefab 0.
-            var temp = PlatformPrefabs[Random.Range(0, 0)];
-            Instantiate(temp, spawnPosition, temp.transform.rotation);
+            var prefab = PlatformPrefabs[Random.Range(0, 0)];
+            Instantiate(prefab, spawnPosition, prefab.transform.rotation);
         }
     }
 
@@ -44,9 +44,9 @@ public class RampGenerator : MonoBehaviour
         {
             spawnPosition.y = levelHeight;
             spawnPosition.x += Random.Range(minX, maxX);
-            var temp = PlatformPrefabs[Random.Range(0, platformLengther[1])];
+            var prefab = PlatformPrefabs[Random.Range(0, platformLengther[1])];
             // Each prefab keeps its own authored rotation instead of identity.
-            Instantiate(temp, spawnPosition, temp.transform.rotation);
+            Instantiate(prefab, spawnPosition, prefab.transform.rotation);
         }
     }
 }

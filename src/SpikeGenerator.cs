@@ -41,30 +41,30 @@ public class SpikeGenerator : MonoBehaviour
             else if (i >= 10)
             {
                 // Index is below platformLengther[0], which must not exceed Enemies.Length.
-                var temp = Random.Range(0, platformLengther[0]);
-                if (temp == 0)
+                var index = Random.Range(0, platformLengther[0]);
+                if (index == 0)
                 {
                     if (spawnPosition.y == height[1])
                     {
-                        Enemies[temp].transform.localScale = new Vector3(-1f, -1f, -1f);
+                        Enemies[index].transform.localScale = new Vector3(-1f, -1f, -1f);
                     }
                     else
                     {
-                        Enemies[temp].transform.localScale = new Vector3(1f, 1f, 1f);
+                        Enemies[index].transform.localScale = new Vector3(1f, 1f, 1f);
                     }
                 }
                 else
                 {
                     if (spawnPosition.y == height[1])
                     {
-                        Enemies[temp].transform.localScale = new Vector3(1f, 1f, 1f);
+                        Enemies[index].transform.localScale = new Vector3(1f, 1f, 1f);
                     }
                     else
                     {
-                        Enemies[temp].transform.localScale = new Vector3(-1f, -1f, -1f);
+                        Enemies[index].transform.localScale = new Vector3(-1f, -1f, -1f);
                     }
                 }
-                Instantiate(Enemies[temp], spawnPosition, Quaternion.identity);
+                Instantiate(Enemies[index], spawnPosition, Quaternion.identity);
             }
         }
     }
@@ -85,31 +85,31 @@ public class SpikeGenerator : MonoBehaviour
         {
             spawnPosition.x += Random.Range(minX, maxX);
             spawnPosition.y = height[Random.Range(0, 2)];
-            var temp = Random.Range(0, platformLengther[0]);
+            var index = Random.Range(0, platformLengther[0]);
             // Same flip rule as the initial batch.
-            if (temp == 0)
+            if (index == 0)
             {
                 if (spawnPosition.y == height[1])
                 {
-                    Enemies[temp].transform.localScale = new Vector3(-1f, -1f, -1f);
+                    Enemies[index].transform.localScale = new Vector3(-1f, -1f, -1f);
                 }
                 else
                 {
-                    Enemies[temp].transform.localScale = new Vector3(1f, 1f, 1f);
+                    Enemies[index].transform.localScale = new Vector3(1f, 1f, 1f);
                 }
             }
             else
             {
                 if (spawnPosition.y == height[1])
                 {
-                    Enemies[temp].transform.localScale = new Vector3(1f, 1f, 1f);
+                    Enemies[index].transform.localScale = new Vector3(1f, 1f, 1f);
                 }
                 else
                 {
-                    Enemies[temp].transform.localScale = new Vector3(-1f, -1f, -1f);
+                    Enemies[index].transform.localScale = new Vector3(-1f, -1f, -1f);
                 }
             }
-            Instantiate(Enemies[temp], spawnPosition, Quaternion.identity);
+            Instantiate(Enemies[index], spawnPosition, Quaternion.identity);
         }
     }
 }
