@@ -1,4 +1,4 @@
-// Jobs 1 to 4 and 22: the menu scene, its settings, links, daily reward and music.
+// The menu scene, its settings, links, daily reward and music.
 using System.IO;
 using NiobiumStudios;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 6 and 14 to 20: a run in the Game scene, played as a player plays it, and the tutorial.
+// A run in the Game scene, played as a player plays it, and the tutorial.
 // Where a test needs a hazard or a pickup at a known spot, it places a copy of the scene's own prefab.
 using System.Linq;
 using UnityEngine;

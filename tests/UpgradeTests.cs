@@ -1,5 +1,5 @@
-// Jobs 5, 7 to 13 and 21: the Upgrade scene's shops, boxes, wheel, video, cosmetics, achievements,
-// stats, coin totals and the fade to the run.
+// The Upgrade scene's shops, boxes, wheel, video, cosmetics, achievements, stats, coin totals and
+// the fade to the run.
 using UnityEngine;
 using UnityEngine.Monetization;
 using UnityEngine.UI;
